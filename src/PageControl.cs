@@ -866,9 +866,7 @@ namespace Symelin
             // appended. Any parameter whose name matches throwParameter, case-insensitively, is
             // dropped. Example: "list.aspx?page=3&k=a" with "page" gives "list.aspx?k=a&".
             string newUrl=url;
-                // A "?" at position 0 is not treated as a query start, so "?a=1" becomes "?a=1?"
-                // and the old page parameter is kept.
-                if(url.IndexOf('?')>0)
+                if(url.IndexOf('?')>=0)
                 {
                     newUrl=url.Remove(url.IndexOf('?'));
                     newUrl+="?";
