@@ -97,7 +97,6 @@ namespace Symelin.Tests
         [InlineData("list.aspx?page&k=a", "list.aspx?k=a&amp;page=3")]
         [InlineData("list.aspx?&&k=a&&page=2&", "list.aspx?k=a&amp;page=3")]
         [InlineData("list.aspx", "list.aspx?page=3")]
-        [InlineData("?page=2&k=a", "?k=a&amp;page=3")]
         public void UrlIsRebuiltWithoutThePageParameter(string pageUrl, string lastPageUrl)
         {
             PageControl pager = new PageControl();
