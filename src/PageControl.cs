@@ -870,7 +870,7 @@ namespace Symelin
                 {
                     newUrl=url.Remove(url.IndexOf('?'));
                     newUrl+="?";
-                    url=url.Substring(url.IndexOf('?')+1);;
+                    url=url.Substring(url.IndexOf('?')+1);
                     // Empty segments from "&&" or a trailing "&" are skipped, so the result never
                     // gets doubled separators.
                     string[] parameters=url.Split(new char[]{'&'},StringSplitOptions.RemoveEmptyEntries);
