@@ -83,16 +83,8 @@ namespace Symelin.Tests
             Assert.DoesNotContain("<input", html);
         }
 
-        [Fact]
-        public void LinksKeepOtherParametersAndReplaceThePageParameter()
-        {
-            PageControl pager = new PageControl();
-            pager.Bind(1, 10, 30, 3, "list.aspx?page=7&k=a&sort=b", "page");
-
-            Assert.Contains(Link("list.aspx?k=a&amp;sort=b&amp;page=3", "末页"), Render(pager));
-        }
-
         [Theory]
+        [InlineData("list.aspx?page=7&k=a&sort=b", "list.aspx?k=a&amp;sort=b&amp;page=3")]
         [InlineData("list.aspx?PAGE=7&k=a", "list.aspx?k=a&amp;page=3")]
         [InlineData("list.aspx?page&k=a", "list.aspx?k=a&amp;page=3")]
         [InlineData("list.aspx?&&k=a&&page=2&", "list.aspx?k=a&amp;page=3")]
